@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIObjects : MonoBehaviour {
+  public Image gameLogo;
+  public Image playButton;
+  public Image resumeButton;
+  public Image restartButton;
+  public Image[] leaderboardButtons;
+  public Image[] shopButtons;
+  public Image[] newItemImages;
+  public Image[] starImages;
+  public Image homeButton;
+  public Image rateButton;
+  public Image gameoverScoreBg;
+  public Image pauseButton;
+  public Image newItemProgressbarIn;
+  public Image newItemProgresbarOut;
+  public Image inGameScoreBg;
+  public Image inGameHintBg;
+  public Image accelerateButton;
+  public Image breakButton;
+  public Image unlockItemButton;
+  public Image coinsBgImage;
+  public Image shopBackButton;
+  public Image newItemNotifierImg;
+  public Image gameOverBg;
+  public Image pauseMenuBg;
+  public Image shopMenuBg;
+  public Image unlockItemMenuBg;
+  public Text gameOverScoreText;
+  public Text gameOverBestScoreText;
+  public Text newItemBarText;
+  public Text gameHintText;
+  public Text inGameScoreText;
+  public Text pauseText;
+  public Text shopItemNameText;
+  public Text newItemNotifierText;
+  public Text unlockButtonText;
+  public Text coinsText;
+  public Text[] mainFont;
+  public Text[] secondFont;
+  public AudioSource bgMusicSpeaker;
+  public AudioSource motorSpeaker;
+}
