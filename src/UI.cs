@@ -238,6 +238,19 @@ public class UI : MonoBehaviour {
 
 	public void leaderBoard()
 	{
+		// OnApplicationPause sets the pref to 0, so the player signs in again after the app comes back.
+		if(PlayerPrefs.GetInt("googlePlayServicesActive") != 1)
+		{
+			Social.localUser.Authenticate((bool success) => {
+				if(success)
+				{
+					PlayerPrefs.SetInt("googlePlayServicesActive", 1);
+					PlayerPrefs.Save();
+				}
+			});
+		}
+		Social.ReportScore(PlayerPrefs.GetInt("bestScore"), welvito.leaderboard.leaderboard_extreme_motorbike_racing, (bool success) => {});
+		Social.ShowLeaderboardUI();
 	}
 
 	public void closeShopMenu () {

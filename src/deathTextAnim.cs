@@ -33,7 +33,7 @@ public class deathTextAnim : MonoBehaviour {
    
 
             // Keeps the configured RGB and changes only alpha; alpha keeps going below zero.
-            deathText.GetComponent<TextMesh>().color = new Color(   vars.deathTextColor.r,  vars.deathTextColor.g,  vars.deathTextColor.b, alpha);
+            deathText.GetComponent<TextMesh>().color = new Color(   vars.deathTextColor.r / 255f,  vars.deathTextColor.g / 255f,  vars.deathTextColor.b / 255f, alpha);
 
         }
     }

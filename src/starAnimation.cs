@@ -34,7 +34,7 @@ public class starAnimation : MonoBehaviour {
             // starts.
             alpha -= Time.deltaTime * 2;
             starImg.GetComponent<SpriteRenderer>().color =new Color(1, 1, 1, alpha);
-            flipText.GetComponent<TextMesh>().color = new Color(vars.newCoinTextColor.r,  vars.newCoinTextColor.g,  vars.newCoinTextColor.b,alpha);
+            flipText.GetComponent<TextMesh>().color = new Color(vars.newCoinTextColor.r / 255f,  vars.newCoinTextColor.g / 255f,  vars.newCoinTextColor.b / 255f,alpha);
            
            
             // Drifts toward a point up and to the right at three units per second; the target
