@@ -121,7 +121,7 @@ public class UI : MonoBehaviour {
 		{
 			// Under half an item past, snap back to floor(u1)*width. Otherwise snap to ceil, so x
 			// -250 becomes -240.
-			if(u4 >= -(scrollItemWidth / 2) + 1)
+			if(u4 > -(scrollItemWidth / 2))
 			{
 				scroll.content.anchoredPosition = new Vector2(-Mathf.Floor(u1)*-scrollItemWidth, 0);
 			}
@@ -131,7 +131,7 @@ public class UI : MonoBehaviour {
 			}
 		}
 		
-		if(u4 >= -(scrollItemWidth / 2) + 1)
+		if(u4 > -(scrollItemWidth / 2))
 		{
 			bikeIndex = Mathf.Abs(Mathf.FloorToInt(u1));
 		}
