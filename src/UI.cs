@@ -108,36 +108,34 @@ public class UI : MonoBehaviour {
 	
 	void Update () {
 		
-		// Content moves left as the player swipes, so x is zero or negative. u4 is how far past
-		// the last whole item it sits, from 0 down to about -scrollItemWidth. With width 120 and x
-		// -250: u1 -2.08, floor -3, u4 -110.
+		// Content moves left as the player swipes, so x is zero or negative. itemOffset is how far
+		// past the last whole item it sits, from 0 down to about -scrollItemWidth. With width 120
+		// and x -250: scrolledItems -2.08, floor -3, itemOffset -110.
 		float scrollContentPosX = scroll.content.anchoredPosition.x;
-		float u1 = scrollContentPosX / scrollItemWidth;
-		float u2 = Mathf.Floor(u1);
-		float u3 = u2 - u1;
-		float u4 = u3 * scrollItemWidth;
+		float scrolledItems = scrollContentPosX / scrollItemWidth;
+		float itemOffset = (Mathf.Floor(scrolledItems) - scrolledItems) * scrollItemWidth;
 		
 		if(Input.GetMouseButtonUp(0))
 		{
-			// Under half an item past, snap back to floor(u1)*width. Otherwise snap to ceil, so x
-			// -250 becomes -240.
-			if(u4 > -(scrollItemWidth / 2))
+			// Under half an item past, snap back to floor(scrolledItems)*width. Otherwise snap to
+			// ceil, so x -250 becomes -240.
+			if(itemOffset > -(scrollItemWidth / 2))
 			{
-				scroll.content.anchoredPosition = new Vector2(-Mathf.Floor(u1)*-scrollItemWidth, 0);
+				scroll.content.anchoredPosition = new Vector2(-Mathf.Floor(scrolledItems)*-scrollItemWidth, 0);
 			}
-			else if(u4 <= -(scrollItemWidth / 2))
+			else if(itemOffset <= -(scrollItemWidth / 2))
 			{
-				scroll.content.anchoredPosition = new Vector2(-Mathf.Ceil(u1)*-scrollItemWidth, 0);
+				scroll.content.anchoredPosition = new Vector2(-Mathf.Ceil(scrolledItems)*-scrollItemWidth, 0);
 			}
 		}
 		
-		if(u4 > -(scrollItemWidth / 2))
+		if(itemOffset > -(scrollItemWidth / 2))
 		{
-			bikeIndex = Mathf.Abs(Mathf.FloorToInt(u1));
+			bikeIndex = Mathf.Abs(Mathf.FloorToInt(scrolledItems));
 		}
-		else if(u4 <= -(scrollItemWidth / 2))
+		else if(itemOffset <= -(scrollItemWidth / 2))
 		{
-			bikeIndex = Mathf.Abs(Mathf.CeilToInt(u1));
+			bikeIndex = Mathf.Abs(Mathf.CeilToInt(scrolledItems));
 		}
 
 		if(shopMenu.activeSelf == true)
