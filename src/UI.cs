@@ -422,7 +422,6 @@ public class UI : MonoBehaviour {
 				if(PlayerPrefs.GetInt("shopItem" + i) != 1)
 				{
 					bikeTrans.GetComponent<Image>().color = new Color32(0, 0, 0, 150);
-					bikeTrans.GetComponent<Image>().color = new Color32(0, 0, 0, 150);
 				}
 				for(int j = 0; j <= 1; j++)
 				{
